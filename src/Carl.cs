@@ -39,6 +39,8 @@ public class Carl : ShootingEnemy
     {
         base.Update();
 
+        distanceToPlayer = Vector2.Distance(transform.position, targetPlayer.position);
+
         // At equal x neither branch runs and the rotation is kept.
         if (targetPlayer.position.x < transform.position.x)
         {

@@ -52,6 +52,7 @@ public class PauseMenu : MonoBehaviour
         Destroy(GameObject.FindGameObjectWithTag("Player"));
         // Restores normal time, since the pause set it to 0.
         Time.timeScale = 1f;
+        GameIsPaused = false;
         Debug.Log("Loading menu...");
     }
 
