@@ -15,7 +15,7 @@ public static class Game
         ("Level_2a", Floor), ("Level_2b", Floor), ("Level_2c", Floor), ("Boss_2", BossTwo), ("End", End), ("Death", Death),
     };
 
-    static readonly GameObject shot = Prefab("Shot", "Enemy", 25, 1, 0.2f);
+    static readonly GameObject shot = Prefab("Shot", "Enemy", 50, 1, 0.2f);
     static readonly GameObject paperplane = Prefab("PaperPlane", "Player", 10, 3, 0.2f);
     static readonly GameObject healthLoot = Host.Prefab("HealthLoot", go => Loot<HealthLoot>(go, 10));
     static readonly GameObject energyLoot = Host.Prefab("EnergyLoot", go => Loot<EnergyLoot>(go, 10));
@@ -100,11 +100,11 @@ public static class Game
         Add<T>(go, s => { s.animator = animator; s.calcPoint = go.transform; s.firePoint = firePoint; s.prefab = projectile; s.nextWaypointDistance = 1; });
     }
 
-    static Button Button(GameObject parent, string name, Action onClick)
+    // Buttons under a Menus object, each wired to its call as a scene wires them.
+    static void Buttons(GameObject menus, params (string name, Action onClick)[] buttons)
     {
-        Button b = Add<Button>(Obj(name, 0, 0, parent));
-        b.onClick.AddListener(onClick);
-        return b;
+        Add<Menus>(menus);
+        foreach ((string name, Action onClick) in buttons) Add<Button>(Obj(name, 0, 0, menus)).onClick.AddListener(onClick);
     }
 
     static TextMeshProUGUI Text(GameObject go, string text) => Add<TextMeshProUGUI>(go, t => t.text = text);
@@ -128,9 +128,7 @@ public static class Game
         GameObject menus = Obj("MainMenu", 0, 0);
         Add<SpriteRenderer>(menus, r => r.enabled = false);
         MainMenu main = Add<MainMenu>(menus);
-        Add<Menus>(menus);
-        Button(menus, "Play", main.PlayGame);
-        Button(menus, "Quit", main.QuitGame);
+        Buttons(menus, ("Play", main.PlayGame), ("Quit", main.QuitGame));
         GameObject music = Obj("MusicController", 0, 0);
         AudioSource source = Add<AudioSource>(music, s => { s.clip = new AudioClip { name = "MenuMusic" }; s.loop = true; });
         Add<MusicController>(music, m => m.AudioSource = source);
@@ -154,7 +152,7 @@ public static class Game
             d.waterColliders = new[] { david.GetComponent<CircleCollider2D>(), Water(), Water() };
         });
         Place(healthLoot, 4, 4);
-        Place(energyLoot, -4, 4);
+        Place(energyLoot, -2, -2);
         Place(vacationDays, 4, -4);
         Place(keyCard, -4, -4);
         Place(beerBottle, -6, 16);
@@ -201,10 +199,7 @@ public static class Game
         GameObject pauseUI = Obj("PauseMenuUI", 0, 0, pause);
         pauseUI.SetActive(false);
         PauseMenu pauseMenu = Add<PauseMenu>(pause, p => p.pauseMenuUI = pauseUI);
-        Add<Menus>(pauseUI);
-        Button(pauseUI, "Resume", pauseMenu.Resume);
-        Button(pauseUI, "Menu", pauseMenu.LoadMenu);
-        Button(pauseUI, "Quit", pauseMenu.QuitGame);
+        Buttons(pauseUI, ("Resume", pauseMenu.Resume), ("Menu", pauseMenu.LoadMenu), ("Quit", pauseMenu.QuitGame));
         Add<Slider>(Obj("Volume", 0, 0, pauseUI)).onValueChanged.AddListener(v => AudioManager.instance.updateVolume(v));
 
         GameObject help = Obj("HelpMenu", 0, 0);
@@ -305,9 +300,7 @@ public static class Game
         Audio();
         GameObject end = Obj("EndMenu", 0, 0);
         EndMenu menu = Add<EndMenu>(end);
-        Add<Menus>(end);
-        Button(end, "Return", menu.ReturnToMenu);
-        Button(end, "Save", menu.SaveScore);
+        Buttons(end, ("Return", menu.ReturnToMenu), ("Save", menu.SaveScore));
         Add<EndScreenTimeManager>(end, t => t.timerText = Text(Obj("Time", 0, 0, end), ""));
     }
 
@@ -316,8 +309,6 @@ public static class Game
         Audio();
         GameObject death = Obj("DeathMenu", 0, 0);
         DeathMenu menu = Add<DeathMenu>(death);
-        Add<Menus>(death);
-        Button(death, "Play", menu.PlayGame);
-        Button(death, "Menu", menu.GoToMenu);
+        Buttons(death, ("Play", menu.PlayGame), ("Menu", menu.GoToMenu));
     }
 }

@@ -6,13 +6,26 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // The game's start: Menu first, then one command a line from standard input (see README.md).
-Host.Output = Console.WriteLine;
+// A line that repeats the one before it is counted, not printed again, as the engine's console collapses them.
+string last = null;
+int repeats = 0;
+Host.Output = text =>
+{
+    if (text == last)
+    {
+        repeats++;
+        return;
+    }
+    Flush();
+    Console.WriteLine(last = text);
+};
 Game.Start();
 string line;
 while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
 {
     string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
     string arg = words.Length > 1 ? words[1] : "";
+    Flush();
     try
     {
         switch (words.FirstOrDefault())
@@ -37,7 +50,15 @@ while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
         Console.WriteLine(e.Message);
     }
 }
+Flush();
 if (Host.QuitRequested) Console.WriteLine("Application quit.");
+
+void Flush()
+{
+    if (repeats > 0) Console.WriteLine($"(the line above {repeats} more times)");
+    repeats = 0;
+    last = null;
+}
 
 static T Active<T>(string name) where T : Component =>
     Host.World().Where(go => go.name == name).Select(go => go.GetComponent<T>()).FirstOrDefault(c => c != null)

@@ -9,7 +9,7 @@ public class Player : MonoBehaviour, ITakesDamage
 {
     public GameObject projectilePrefab;
     public float force = 20f;
-    public float shotEnergy = 10f;
+    public float shotEnergy = 5f;
     public float throwDistance = 1.5f;
     public bool movementIsLocked;
 

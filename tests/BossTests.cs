@@ -5,6 +5,18 @@ using Xunit;
 
 public class BossTests : GameTest
 {
+    // At no health the boss's pre-death state turns its collider off, drops the keycard and removes it 4 s later.
+    static void DiesLeavingTheKeycard(Enemy boss)
+    {
+        boss.TakeDamage(boss.health);
+        Host.Frame();
+        Assert.Equal("PreDeath", boss.animator.State);
+        Assert.False(boss.GetComponent<CircleCollider2D>().enabled);
+        Assert.Equal(1, Count("KeyCard(Clone)"));
+        Host.Run(4);
+        Assert.True(boss.gameObject == null);
+    }
+
     [Fact]
     public void MrsMcBuffChargesTacklesDropsEnergyShootsRingsAndLeavesTheKeycard()
     {
@@ -24,13 +36,7 @@ public class BossTests : GameTest
         Assert.True(boss.animator.GetBool("Phase2Enter"));
         Assert.Equal(8, Count("PaperPlane(Clone)"));
 
-        boss.TakeDamage(340);
-        Host.Frame();
-        Assert.Equal("PreDeath", boss.animator.State);
-        Assert.False(boss.GetComponent<CircleCollider2D>().enabled);
-        Assert.Equal(1, Count("KeyCard(Clone)"));
-        Host.Run(4);
-        Assert.Null(Find("MrsMcBuff"));
+        DiesLeavingTheKeycard(boss);
     }
 
     [Fact]
@@ -53,13 +59,7 @@ public class BossTests : GameTest
         RunUntil(() => Find("Security(Clone)") != null, 60);
         Assert.Contains(boss.entries, e => (Vector2)e.transform.position == (Vector2)Find("Security(Clone)").transform.position);
 
-        boss.TakeDamage(600);
-        Host.Frame();
-        Assert.Equal("PreDeath", boss.animator.State);
-        Assert.False(boss.GetComponent<CircleCollider2D>().enabled);
-        Assert.Equal(1, Count("KeyCard(Clone)"));
-        Host.Run(4);
-        Assert.Null(Find("Ceovanni"));
+        DiesLeavingTheKeycard(boss);
     }
 
     [Fact]

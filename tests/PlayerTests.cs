@@ -27,13 +27,12 @@ public class PlayerTests : GameTest
         Load(1);
         Stats.luck = 1;
         Gunther gunther = Get<Gunther>("Gunther");
-        gunther.health = 50;
         Put("Gunther", 0, -12);
         Press(KeyCode.Space);
-        Assert.Equal(90, Stats.energy);
-        Assert.Equal(90, Get<Slider>("EnergyBar").value);
+        Assert.Equal(95, Stats.energy);
+        Assert.Equal(95, Get<Slider>("EnergyBar").value);
         Host.Run(0.7f);
-        Assert.Equal(25, gunther.health);
+        Assert.Equal(50, gunther.health);
         Assert.True(gunther.animator.GetBool("Hit"));
         int loot = Count("HealthLoot(Clone)") + Count("EnergyLoot(Clone)");
         Press(KeyCode.Space);

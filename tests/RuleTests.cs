@@ -64,10 +64,10 @@ public class RuleTests : GameTest
     public void NoShotWithoutEnoughEnergyAndRefillsStopAtTheMaximum()
     {
         Load(1);
-        Stats.energy = 5;
+        Stats.energy = 4;
         Press(KeyCode.Space);
         Assert.Equal(0, Count("Shot(Clone)"));
-        Assert.Equal(5, Stats.energy);
+        Assert.Equal(4, Stats.energy);
 
         Stats.energy = 95;
         Put("HealthLoot(Clone)", 0, 0);
