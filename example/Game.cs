@@ -77,11 +77,12 @@ public static class Game
         Add<T>(go, l => { l.value = value; l.collectSound = "Pickup"; l.cc = cc; });
     }
 
-    static Animator Body(GameObject go, float radius, bool trigger = true)
+    // An enemy's body: tag, light body with drag, trigger collider and animator.
+    static Animator Body(GameObject go, float radius)
     {
-        go.tag = go.tag == "Untagged" ? "Enemy" : go.tag;
+        go.tag = "Enemy";
         Add<Rigidbody2D>(go, rb => { rb.mass = 0.02f; rb.drag = 5; });
-        Add<CircleCollider2D>(go, c => { c.isTrigger = trigger; c.radius = radius; });
+        Add<CircleCollider2D>(go, c => { c.isTrigger = true; c.radius = radius; });
         return Add<Animator>(go);
     }
 
