@@ -27,7 +27,7 @@ public static class Game
     static readonly GameObject letter = Host.Prefab("Letter", go =>
     {
         Add<TextMeshPro>(go);
-        Flying<Projectile>(go, 0.3f, p => { p.damage = 5; p.target = "Player"; p.range = 2; });
+        Projectile(go, "Player", 5, 2, 0.3f);
     });
     static readonly GameObject beerBottle = Host.Prefab("BeerBottle", go =>
     {
@@ -61,7 +61,10 @@ public static class Game
     static void Place(GameObject prefab, float x, float y) => UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
 
     static GameObject Prefab(string name, string target, float damage, float range, float radius) =>
-        Host.Prefab(name, go => Flying<Projectile>(go, radius, p => { p.target = target; p.damage = damage; p.range = range; }));
+        Host.Prefab(name, go => Projectile(go, target, damage, range, radius));
+
+    static void Projectile(GameObject go, string target, float damage, float range, float radius) =>
+        Flying<Projectile>(go, radius, p => { p.target = target; p.damage = damage; p.range = range; });
 
     static void Flying<T>(GameObject go, float radius, Action<T> set = null) where T : Projectile, new()
     {

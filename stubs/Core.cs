@@ -83,11 +83,12 @@ namespace UnityEngine
         public T GetComponent<T>() => GetComponents<T>().FirstOrDefault();
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
-        public T[] GetComponentsInChildren<T>() => Tree(true).SelectMany(go => go.components).Where(c => !c.destroyed).OfType<T>().ToArray();
+        public T[] GetComponentsInChildren<T>() => ActiveTree().SelectMany(go => go.components).Where(c => !c.destroyed).OfType<T>().ToArray();
 
-        internal IEnumerable<GameObject> Tree(bool activeOnly) =>
-            activeOnly && !activeInHierarchy ? Enumerable.Empty<GameObject>()
-            : new[] { this }.Concat(transform.children.SelectMany(c => c.gameObject.Tree(activeOnly)));
+        // This object and its children, active ones only.
+        internal IEnumerable<GameObject> ActiveTree() =>
+            !activeInHierarchy ? Enumerable.Empty<GameObject>()
+            : new[] { this }.Concat(transform.children.SelectMany(c => c.gameObject.ActiveTree()));
 
         public static GameObject FindGameObjectWithTag(string tag) => Host.World().FirstOrDefault(go => go.tag == tag);
         public static GameObject Find(string name) => Host.World().FirstOrDefault(go => go.name == name);
