@@ -105,7 +105,8 @@ public class Carl : ShootingEnemy
     private void FixedUpdate()
     {
 
-        if (path != null)
+        // Past the last waypoint nothing is done until the next path resets the index to 0.
+        if (path != null && currentWaypoint < path.vectorPath.Count)
         {
 
 

@@ -43,7 +43,6 @@ public class Ceovanni : Enemy, IDealsDamage
     // Konstruktor
     public Ceovanni()
     {
-        health = maxHealth;
         damage = 20;
         speed = 1.3f;
         attackRate = 3f;
@@ -55,6 +54,7 @@ public class Ceovanni : Enemy, IDealsDamage
     void Start()
     {
         // Setzt zuerst die MaxHealth 
+        health = maxHealth;
         healthbar = FindObjectOfType<BossHealthbar>();
         // Needs a BossHealthbar in the scene; also fills the slider to maxHealth.
         healthbar.SetMaxHealth(maxHealth);

@@ -35,8 +35,9 @@ public class CeovanniChase : StateMachineBehaviour
 
     override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        // Ceovanni resets currentWaypoint to 0 whenever a new path arrives.
-        if (self.path != null)
+        // Ceovanni resets currentWaypoint to 0 whenever a new path arrives; past the last waypoint
+        // the chase waits for it.
+        if (self.path != null && self.currentWaypoint < self.path.vectorPath.Count)
         {
             //Wird ein Path gefunden wird dorthin gebewegt.
             Vector2 force = ((Vector2)self.path.vectorPath[self.currentWaypoint] - rb.position) * self.speed;

@@ -53,7 +53,8 @@ public class EndMenu : MonoBehaviour
         // Tick count gives each capture a distinct, time-ordered file name.
         string fileName = string.Format("{0}.png", DateTime.Now.Ticks);
     
-        // Path is relative to the working directory, inside a Scores folder.
+        // Path is relative to the working directory, inside a Scores folder made if missing.
+        Directory.CreateDirectory(Directory.GetCurrentDirectory() + "/Scores");
         ScreenCapture.CaptureScreenshot(Directory.GetCurrentDirectory() + "/Scores/" + fileName);
     }
 }

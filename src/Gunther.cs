@@ -95,11 +95,9 @@ public class Gunther : Enemy, IDealsDamage
             return;
         }
         
-        if (path != null && targetPlayer != null)
+        // Past the last waypoint the velocity isn't updated until a new path resets the index to 0.
+        if (path != null && targetPlayer != null && currentWaypoint < path.vectorPath.Count)
         {
-            // Once currentWaypoint passes the last point, indexing throws
-            // ArgumentOutOfRangeException. The exception is ignored, so the velocity isn't updated
-            // until a new path resets the index to 0.
             try
             {
                 // Not normalized, so speed grows with distance to the waypoint: 2 units away at

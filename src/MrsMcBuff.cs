@@ -15,7 +15,6 @@ public class MrsMcBuff : Enemy, IDealsDamage
 
     public MrsMcBuff()
     {
-        health = maxHealth;
         damage = 20;
         speed = 7f;
         attackRate = 3f;
@@ -24,6 +23,7 @@ public class MrsMcBuff : Enemy, IDealsDamage
     
     void Start()
     {
+        health = maxHealth;
         healthbar = FindObjectOfType<BossHealthbar>();
         healthbar.SetMaxHealth(maxHealth);
     }

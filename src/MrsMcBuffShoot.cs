@@ -28,6 +28,8 @@ public class MrsMcBuffShoot : StateMachineBehaviour
         paperplanePrefab = self.paperplanePrefab;
         firePoint = self.firePoint;
         force = self.force;
+        // The next wave follows the ring fired on entry after startWaitTime.
+        waitTime = startWaitTime;
         player = GameObject.FindGameObjectWithTag("Player").transform;
         rb = animator.GetComponent<Rigidbody2D>();
         shootingDirection = ((Vector2)player.transform.position - rb.position).normalized;

@@ -94,10 +94,9 @@ public class Susanne : ShootingEnemy
     }
     void FixedUpdate()
     {
-        if (path != null && targetPlayer != null)
+        // Past the last waypoint nothing is done until the next path resets the index.
+        if (path != null && targetPlayer != null && currentWaypoint < path.vectorPath.Count)
         {
-            // Running past the last waypoint throws ArgumentOutOfRangeException. It is ignored
-            // until the next path resets the index.
             try
             {
                 // Normalized and scaled per physics step, then applied as force: speed 10 with a

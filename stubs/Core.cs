@@ -257,7 +257,7 @@ namespace UnityEngine
         public static void Quit() => Host.QuitRequested = true;
     }
 
-    // There is no renderer: a capture is a blank (black) PNG of the screen's size.
+    // There is no renderer: a capture is a blank (black) PNG of the screen's size, written into a folder that must exist.
     public static class ScreenCapture
     {
         public const int Width = 1280, Height = 720;
@@ -272,7 +272,6 @@ namespace UnityEngine
             BigEndian(header, 4, Height);
             header[8] = 8;
             header[9] = 2;
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(filename)));
             using var file = File.Create(filename);
             file.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
             Chunk(file, "IHDR", header);

@@ -52,6 +52,9 @@ public class BossTests : GameTest
         RunUntil(() => boss.animator.State == "Chase", 1);
         Host.Run(1);
         Assert.True(boss.transform.position.y < 9);
+        // Past the end of the path to the player the chase still counts down to the next shout.
+        RunUntil(() => boss.animator.State == "Shout", 4);
+        RunUntil(() => boss.animator.State == "Chase", 1);
 
         boss.TakeDamage(300);
         Host.Frame();
@@ -60,6 +63,23 @@ public class BossTests : GameTest
         Assert.Contains(boss.entries, e => (Vector2)e.transform.position == (Vector2)Find("Security(Clone)").transform.position);
 
         DiesLeavingTheKeycard(boss);
+    }
+
+    // A scene that gives a boss only its maximum leaves health at the inspector's default.
+    [Fact]
+    public void BossesStartAtTheirMaximumHealth()
+    {
+        Load(4, 0);
+        MrsMcBuff mrsMcBuff = Get<MrsMcBuff>("MrsMcBuff");
+        mrsMcBuff.health = 0;
+        Host.Frame();
+        Assert.Equal(700, mrsMcBuff.health);
+
+        Load(8, 0);
+        Ceovanni ceovanni = Get<Ceovanni>("Ceovanni");
+        ceovanni.health = 0;
+        Host.Frame();
+        Assert.Equal(900, ceovanni.health);
     }
 
     [Fact]

@@ -40,6 +40,11 @@ public class EnemyTests : GameTest
         Assert.Equal(80, Stats.health);
         Host.Run(0.2f);
         Assert.True(missed == null);
+        // Carl backs off to the end of his path and waits there for the next one.
+        Put("Carl", 3, -3);
+        Host.Run(3);
+        Assert.True(Find("Carl").transform.position.y < -5);
+        Assert.DoesNotContain(Host.Logs, l => l.StartsWith(nameof(System.ArgumentOutOfRangeException)));
 
         Put("Carl", -40, -40);
         Host.Run(1);

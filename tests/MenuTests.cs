@@ -124,11 +124,10 @@ public class MenuTests : GameTest
         Assert.Null(Find("Player"));
 
         string scores = Path.Combine(Directory.GetCurrentDirectory(), "Scores");
-        int before = Directory.Exists(scores) ? Directory.GetFiles(scores).Length : 0;
+        if (Directory.Exists(scores)) Directory.Delete(scores, true);
         Click("Save");
         Host.Run(0.6f);
-        string png = Directory.GetFiles(scores).OrderBy(File.GetCreationTimeUtc).Last();
-        Assert.Equal(before + 1, Directory.GetFiles(scores).Length);
+        string png = Assert.Single(Directory.GetFiles(scores));
         Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(png).Take(4));
         File.Delete(png);
 
