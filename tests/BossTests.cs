@@ -69,17 +69,14 @@ public class BossTests : GameTest
     [Fact]
     public void BossesStartAtTheirMaximumHealth()
     {
-        Load(4, 0);
-        MrsMcBuff mrsMcBuff = Get<MrsMcBuff>("MrsMcBuff");
-        mrsMcBuff.health = 0;
-        Host.Frame();
-        Assert.Equal(700, mrsMcBuff.health);
-
-        Load(8, 0);
-        Ceovanni ceovanni = Get<Ceovanni>("Ceovanni");
-        ceovanni.health = 0;
-        Host.Frame();
-        Assert.Equal(900, ceovanni.health);
+        foreach ((int scene, string name, float maxHealth) in new[] { (4, "MrsMcBuff", 700f), (8, "Ceovanni", 900f) })
+        {
+            Load(scene, 0);
+            Enemy boss = Get<Enemy>(name);
+            boss.health = 0;
+            Host.Frame();
+            Assert.Equal(maxHealth, boss.health);
+        }
     }
 
     [Fact]
