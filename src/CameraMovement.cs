@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Class Camera Movement    
 /// Update                  //Verfolgt den Spieler wenn nicht "gesperrt".
-/// ActivateBossMode        //Vergrï¿½ï¿½ert das Sichtfeld auf die gesamte Arena und Positioniert die Kamera zentral.
+/// ActivateBossMode        //Vergrößert das Sichtfeld auf die gesamte Arena und Positioniert die Kamera zentral.
 /// DeactivateBossMode      //Stellt die Kamera auf Standard Sichtfeld um und verfolgt den Spieler wieder.
 /// </summary>
 public class CameraMovement : MonoBehaviour
@@ -24,8 +24,8 @@ public class CameraMovement : MonoBehaviour
     private float standardSize = 7.052197f;
 
     /// <summary>
-    /// Methode welche die Abhï¿½ngigkeit von Kamera Script und Hauptkamera benï¿½tigt
-    /// ï¿½bergibt Spielerposition an Kameracomponente fï¿½r die Verfolgung.
+    /// Methode welche die Abhängigkeit von Kamera Script und Hauptkamera benötigt
+    /// Übergibt Spielerposition an Kameracomponente für die Verfolgung.
     /// </summary>
     void Start()
 
@@ -56,11 +56,11 @@ public class CameraMovement : MonoBehaviour
     /// Methode die den "Ganiert sie Alle" Modus aktiviert.
     /// Boolische Variablen werden entsprechend gesetzt.
     /// Kamera "verfolgt" den Spieler nicht mehr.
-    /// Kamera setze ich ï¿½ber den Mittelpunkt der Arena.
-    /// Kamera erhï¿½ht ihr Sichtfeld auf die ganze Arena.
+    /// Kamera setze ich über den Mittelpunkt der Arena.
+    /// Kamera erhöht ihr Sichtfeld auf die ganze Arena.
     /// </summary>
     /// <param name="arenaCenter">Transform des Mittelpunkts der Arena</param>
-    /// <param name="size">Grï¿½ï¿½e des Sichtfelds der Kamera im Bossmodus</param>
+    /// <param name="size">Größe des Sichtfelds der Kamera im Bossmodus</param>
     public void ActivateBossMode(Transform arenaCenter, float size)
     {
         bossMode = true;

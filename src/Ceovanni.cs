@@ -4,11 +4,11 @@ using UnityEngine;
 /// <summary>
 /// Class Ceovanni : IDealsDamage
 /// 
-/// Ceovannis (Boss_2) GrundgerÃ¼st zum Bewegen im GameObject, Attackieren. 
-/// SchlÃ¼sselkarte referenz fÃ¼r Level_2c
+/// Ceovannis (Boss_2) Grundgerüst zum Bewegen im GameObject, Attackieren. 
+/// Schlüsselkarte referenz für Level_2c
 /// 
 /// Healthbar, damit er LP hat
-/// MaxHealth fÃ¼r Setzen des Status
+/// MaxHealth für Setzen des Status
 /// Geschwindigkeit vom geworfenen Objekt
 /// 
 /// Start
@@ -16,14 +16,14 @@ using UnityEngine;
 /// UpdatePath
 /// OnPathComplete
 /// 
-/// OnTriggerEnter2D    //SchÃ¤diung des Spielers
-/// DealDamage          //Funktion fÃ¼r Schaden
+/// OnTriggerEnter2D    //Schädiung des Spielers
+/// DealDamage          //Funktion für Schaden
 /// TakeDamage          //Funktion wenn Ceovanni Schaden bekommt, Healthbar verschwindet leer. 
 /// </summary>
 
 public class Ceovanni : Enemy, IDealsDamage
 {
-    // Drop Item nachdem man ihn tÃ¶tet.
+    // Drop Item nachdem man ihn tötet.
     public GameObject keyCard;
 
     // Bezeiht sich auf das Healthbar Component
@@ -36,7 +36,7 @@ public class Ceovanni : Enemy, IDealsDamage
 
     public GameObject[] entries;
 
-    // Zu schieï¿½ende Objekte
+    // Zu schießende Objekte
     public string[] letterCollection = { "*", "#", "!", "?", "$", "%", "&", "@" };
 
     
@@ -71,7 +71,7 @@ public class Ceovanni : Enemy, IDealsDamage
     }
 
 
-    // Die Update驮rfen nur hier aus gef顥rt werden
+    // Die Update dürfen nur hier aus geführt werden
     // Part of the Enemy class
     protected override void Update()
     {
@@ -111,7 +111,7 @@ public class Ceovanni : Enemy, IDealsDamage
 
      private void OnPathComplete(Path p)
      {
-        // Lkann eine Liste zurï¿½ck geben 
+        // Lkann eine Liste zurück geben 
         // wenn sie kein Fehler ist.
         if(!p.error)
         {

@@ -18,10 +18,10 @@ public class CeovanniPreDeath : StateMachineBehaviour
         // Collider von Ceovanni ausschalten.
         _self.GetComponent<CircleCollider2D>().enabled = false; 
 
-        // Droppe Schlï¿½sselkarte.
+        // Droppe Schlüsselkarte.
         _self.DropLoot(_self.keyCard); 
 
-        // Lï¿½sche Ceovanni.
+        // Lösche Ceovanni.
         Destroy(_self.gameObject, 4); //  Warte 4 Sekunden und LOshe ihn.
     }
 }

@@ -10,7 +10,7 @@ public class EndScreenTimeManager : MonoBehaviour
 
     /// <summary>
     /// Starten und Testen der da sein des Spielers um einen NullPointerException zu verhindern.
-    /// Le√§rt den Spieler.
+    /// Leärt den Spieler.
     /// </summary>
     void Start()
     {
