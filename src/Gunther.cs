@@ -2,8 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Pathfinding;
-using
-    System;
+using System;
 
 /// <summary>
 /// Melee enemy, or a taser enemy when isSecurity is set. It paths straight at its target and is

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Pathfinding;
-using
-    System;
+using System;
 
 /// <summary>
 /// Keeps between 5 and 7 units from its target: backs off when closer, shoots inside that band, and
