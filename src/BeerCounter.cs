@@ -6,13 +6,13 @@ public class BeerCounter : MonoBehaviour
 {
 
 
-    TextMeshProUGUI score;
+    TextMeshProUGUI counterText;
 
     Image image;
 
     private void Start()
     {
-        score = GetComponent<TextMeshProUGUI>();
+        counterText = GetComponent<TextMeshProUGUI>();
 
         image = GetComponentInChildren<Image>();
         
@@ -27,15 +27,15 @@ public class BeerCounter : MonoBehaviour
             {
                 // Text and image share the text's RGB and are shown only while counter is above
                 // zero.
-                score.color = new Color(score.color.r, score.color.g, score.color.b, 1);
-                image.color = new Color(score.color.r, score.color.g, score.color.b, 1);
+                counterText.color = new Color(counterText.color.r, counterText.color.g, counterText.color.b, 1);
+                image.color = new Color(counterText.color.r, counterText.color.g, counterText.color.b, 1);
             }
             else
             {
-                score.color = new Color(score.color.r, score.color.g, score.color.b, 0);
-                image.color = new Color(score.color.r, score.color.g, score.color.b, 0);
+                counterText.color = new Color(counterText.color.r, counterText.color.g, counterText.color.b, 0);
+                image.color = new Color(counterText.color.r, counterText.color.g, counterText.color.b, 0);
             }
-            score.text = PlayerStats.instance.sixpack.counter.ToString();
+            counterText.text = PlayerStats.instance.sixpack.counter.ToString();
         }
         
 

@@ -32,11 +32,11 @@ public class CameraMovement : MonoBehaviour
     {
         // The camera is a child; this object is what moves.
         myCamera = GetComponentInChildren<Camera>();
-        PlayerMovement opponent = FindObjectOfType<PlayerMovement>();
+        PlayerMovement playerMovement = FindObjectOfType<PlayerMovement>();
 
         // PlayerStats.instance and a PlayerMovement must already exist when this runs.
         PlayerStats.instance.cam = myCamera;
-        player = opponent.transform;
+        player = playerMovement.transform;
 
     }
 

@@ -40,11 +40,11 @@ public class CeovanniChase : StateMachineBehaviour
         if (self.path != null && self.currentWaypoint < self.path.vectorPath.Count)
         {
             //Wird ein Path gefunden wird dorthin gebewegt.
-            Vector2 force = ((Vector2)self.path.vectorPath[self.currentWaypoint] - rb.position) * self.speed;
+            Vector2 velocity = ((Vector2)self.path.vectorPath[self.currentWaypoint] - rb.position) * self.speed;
 
             // Velocity grows with distance to the waypoint: 2 units away at speed 1.3 gives 2.6,
             // slowing on approach.
-            rb.velocity = force;
+            rb.velocity = velocity;
 
             //Ist der WayPoint nah genug an Ceovanni soll der Nächste genommen werden.
             if (Vector2.Distance(rb.position, self.path.vectorPath[self.currentWaypoint]) < self.nextWaypointDistance)

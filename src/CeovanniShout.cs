@@ -64,12 +64,12 @@ public class CeovanniShout : StateMachineBehaviour
             shootingDirection = ((Vector2)player.transform.position - rb.position).normalized;
 
             // Instanziert neue Worts bzw. Buchstaben.
-            GameObject tmp = Instantiate(wordsPrefab, firePoint.transform.position, firePoint.transform.rotation);
+            GameObject letter = Instantiate(wordsPrefab, firePoint.transform.position, firePoint.transform.rotation);
             // Random.Range(0, 8) yields 0 to 7, so letterCollection needs at least eight entries.
-            tmp.GetComponent<TMPro.TextMeshPro>().text = letterCollection[UnityEngine.Random.Range(0, 8)]; // Verändert das Bild der Words.
+            letter.GetComponent<TMPro.TextMeshPro>().text = letterCollection[UnityEngine.Random.Range(0, 8)]; // Verändert das Bild der Words.
             // Direction is unit length, so launch speed depends only on force and the prefab's
             // mass.
-            tmp.GetComponent<Rigidbody2D>().AddForce(shootingDirection * force, ForceMode2D.Impulse); // Lässt die Words zum Spieler fliegen.
+            letter.GetComponent<Rigidbody2D>().AddForce(shootingDirection * force, ForceMode2D.Impulse); // Lässt die Words zum Spieler fliegen.
 
             //Erhöhen der Variablen LetterCount um 1.
             animator.SetInteger("LetterCount", animator.GetInteger("LetterCount") + 1);

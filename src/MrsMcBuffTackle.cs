@@ -8,7 +8,7 @@ public class MrsMcBuffTackle : StateMachineBehaviour
 {
     Transform player;
     Rigidbody2D rb;
-    Vector2 chargeDirection;
+    Vector2 chargeTarget;
     private MrsMcBuff self;
     float speed;
     public float waitTime;
@@ -20,7 +20,7 @@ public class MrsMcBuffTackle : StateMachineBehaviour
         player = GameObject.FindGameObjectWithTag("Player").transform;
         rb = animator.GetComponent<Rigidbody2D>();
         // A fixed point: the player's position on entry, not followed afterwards.
-        chargeDirection = new Vector2(player.position.x, player.position.y);
+        chargeTarget = new Vector2(player.position.x, player.position.y);
         self = animator.GetComponent<MrsMcBuff>();
         speed = self.speed;
         // Turned 180° about y when the player is to the right. Equal x keeps the current facing.
@@ -52,7 +52,7 @@ public class MrsMcBuffTackle : StateMachineBehaviour
         
         // Moves at most speed × fixedDeltaTime per call and stops at the target: speed 7 with a
         // 0.02 s step gives 0.14 units.
-        Vector2 newPosition = Vector2.MoveTowards(rb.position, chargeDirection, speed * Time.fixedDeltaTime);
+        Vector2 newPosition = Vector2.MoveTowards(rb.position, chargeTarget, speed * Time.fixedDeltaTime);
         rb.MovePosition(newPosition);
     
         // Before phase 2, the next state is Charge; after it, Decision.
