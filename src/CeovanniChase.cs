@@ -79,7 +79,7 @@ public class CeovanniChase : StateMachineBehaviour
     override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         //Cevanni darf nicht weitergehen im nächsten Zustand.
-        rb.velocity = new Vector2(0, 0);
+        rb.velocity = Vector2.zero;
         //Griffbereitschaft des Triggers zurücksetzen.
         animator.ResetTrigger("Shout");
 

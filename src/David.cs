@@ -111,9 +111,9 @@ public class David : Enemy, IDealsDamage
         {
 
             // At rest all three sit on the centre.
-            waterColliders[0].offset = new Vector2(0, 0);
-            waterColliders[1].offset = new Vector2(0, 0);
-            waterColliders[2].offset = new Vector2(0, 0);
+            waterColliders[0].offset = Vector2.zero;
+            waterColliders[1].offset = Vector2.zero;
+            waterColliders[2].offset = Vector2.zero;
         }
 
     }
