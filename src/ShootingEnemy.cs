@@ -31,7 +31,7 @@ public abstract class ShootingEnemy : Enemy
     public void Aim()
     {
         // Requires targetPlayer to be set.
-        directionToTargetPlayer = (Vector2) targetPlayer.position - (Vector2) firePoint.transform.position;
+        directionToTargetPlayer = targetPlayer.position - firePoint.transform.position;
         // Subtracting 90° makes firePoint's up axis, not its right axis, point at the target.
         float rotationZ = Mathf.Atan2(directionToTargetPlayer.y, directionToTargetPlayer.x) * Mathf.Rad2Deg - 90f;
         firePoint.transform.rotation = Quaternion.Euler(0.0f, 0.0f, rotationZ);
